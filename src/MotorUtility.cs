@@ -12,7 +12,7 @@ namespace MotorSelection
     /// <summary>
     /// 实用工具
     /// </summary>
-    public class MotorUtility
+    public static class MotorUtility
     {
         /// <summary>
         /// These texts explain the judgment icons ○, △ and × that GetImage returns for each check.
@@ -89,39 +89,39 @@ namespace MotorSelection
         /// first used. If a file is missing, the type initializer throws, and every member of
         /// MotorUtility becomes unusable.
         /// </summary>
-        internal static string PathPicture = string.Format("{0}\\picture", Application.StartupPath);
+        internal static string PathPicture = Path.Combine(Application.StartupPath, "picture");
 
         /// <summary>
         /// ok 图片对象
         /// </summary>
         internal static Image OkImage = Image.FromFile(
-            string.Format("{0}\\OK.png", PathPicture)
+            Path.Combine(PathPicture, "OK.png")
             );
 
         /// <summary>
         /// 报警 图片对象
         /// </summary>
         internal static Image AlarmImage = Image.FromFile(
-            string.Format("{0}\\Alarm.png", PathPicture)
+            Path.Combine(PathPicture, "Alarm.png")
             );
 
         /// <summary>
         /// 错误 图片对象
         /// </summary>
         internal static Image ErrImage = Image.FromFile(
-            string.Format("{0}\\Err.png", PathPicture)
+            Path.Combine(PathPicture, "Err.png")
             );
         /// <summary>
         /// 添加图片对象
         /// </summary>
         internal static Image AddImage = Image.FromFile(
-            string.Format("{0}\\Add.png", PathPicture)
+            Path.Combine(PathPicture, "Add.png")
             );
         /// <summary>
         /// 添加图片对象
         /// </summary>
         internal static Image AddOnImage = Image.FromFile(
-            string.Format("{0}\\Add-on.png", PathPicture)
+            Path.Combine(PathPicture, "Add-on.png")
             );
         /// <summary>
         /// 设置图片
@@ -232,7 +232,7 @@ namespace MotorSelection
         /// <typeparam name="T">泛型</typeparam>
         /// <param name="comb">ComboBox控件</param>
         /// <param name="lst">数据列表</param>
-        internal static void InitCombox<T>(ComboBox comb, IEnumerable<T> lst)
+        internal static void InitCombox<T>(this ComboBox comb, IEnumerable<T> lst)
         {
             comb.Items.Clear();
             foreach (T i in lst)
@@ -348,7 +348,7 @@ namespace MotorSelection
         /// <param name="cb">ComboBox控件</param>
         /// <param name="name">Item对象名称</param>
         /// <returns>Value值</returns>
-        internal static double GetCombBoxItemDoubleValue(ComboBox cb, string name)
+        internal static double GetCombBoxItemDoubleValue(this ComboBox cb, string name)
         {
             for (int i = 0; i < cb.Items.Count; i++)
             {

@@ -71,7 +71,7 @@ namespace MotorSelection.ComponentSelection
 
         private void cbxPartType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var path = string.Format(@"{0}\{1}", MotorUtility.PathPicture,
+            var path = Path.Combine(MotorUtility.PathPicture,
                                                 UtilityControl.GetCombBoxItemStringValue(cbxPartType, cbxPartType.Text));
             var folder = new DirectoryInfo(path);
             var files = folder.GetFiles();
@@ -105,15 +105,15 @@ namespace MotorSelection.ComponentSelection
             if (_lastClickIndex == index) return;
             // Boxes beyond the loaded pictures have no file behind them.
             if (index == -1 || index >= _picPath.Count) return;
-            var path = string.Format(@"{0}\{1}", MotorUtility.PathPicture,
+            var path = Path.Combine(MotorUtility.PathPicture,
                                                 UtilityControl.GetCombBoxItemStringValue(cbxPartType, cbxPartType.Text));
             // The highlighted file has "-on" after the first two characters, so "xy5.png" becomes
             // "xy-on5.png".
-            var path2 = string.Format(@"{0}\{1}", path, _picPath[index].Insert(2, "-on"));
+            var path2 = Path.Combine(path, _picPath[index].Insert(2, "-on"));
             _partPics[index].Image = Image.FromFile(path2);
             if (_lastClickIndex != -1)
             {
-                var path3 = string.Format(@"{0}\{1}", path, _picPath[_lastClickIndex]);
+                var path3 = Path.Combine(path, _picPath[_lastClickIndex]);
                 _partPics[_lastClickIndex].Image = Image.FromFile(path3);
             }
             _lastClickIndex = index;

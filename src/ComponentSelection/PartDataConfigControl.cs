@@ -161,7 +161,7 @@ namespace MotorSelection.ComponentSelection
             if (e.ColumnIndex == 1 && IsAllowChangeVal(e.RowIndex)) //如果是第一列"参数"那列
             {
                 //如果为空，返回原来值
-                if (dgvPartInfo[e.ColumnIndex, e.RowIndex].Value == null)
+                if (string.IsNullOrEmpty(Convert.ToString(dgvPartInfo[e.ColumnIndex, e.RowIndex].Value)))
                 {
                     dgvPartInfo[e.ColumnIndex, e.RowIndex].Value = _currentdata;
                     return;
