@@ -57,7 +57,7 @@ namespace MotorSelection
 
                 return string.Format(Lang.IsChinese ?
                 "将摩擦转矩和额定转矩的比例以％表示。\r\n判定基准是{0}%以下为○，超过{0}%未超过100%为△，超过100%为×。"
-            : "The ratio of friction torque and rated torque is expressed in %. \r\nThe judgment criterion is ○ below {0}%, △ over {0}% and △ over 100%, and × over 100%.", ratio);
+            : "The ratio of friction torque and rated torque is expressed in %. \r\nThe judgment criterion is ○ below {0}%, △ over {0}% but not over 100%, and × over 100%.", ratio);
             }
         }
         internal static string ImageDescription5
@@ -68,7 +68,7 @@ namespace MotorSelection
 
                 return string.Format(Lang.IsChinese ?
                 "将最大转矩和允许最大转矩的比例以％表示。\r\n判定基准是{0}%以下为○，超过{0}%未超过100%为△，超过100%为×。"
-            : "The ratio of the maximum torque to the allowable maximum torque is expressed in %. \r\nThe judgment criterion is ○ below {0}%, △ over {0}% and △ over 100%, and × over 100%.", ratio);
+            : "The ratio of the maximum torque to the allowable maximum torque is expressed in %. \r\nThe judgment criterion is ○ below {0}%, △ over {0}% but not over 100%, and × over 100%.", ratio);
             }
         }
         internal static string ImageDescription6
@@ -79,7 +79,7 @@ namespace MotorSelection
 
                 return string.Format(Lang.IsChinese ?
                 "将停止保持转矩和额定转矩的比例以％表示。\r\n判定基准是{0}%以下为○，超过{0}%未超过100%为△，超过100%为×。"
-            : "The ratio of stop holding torque to rated torque is expressed in %. \r\nThe judgment criterion is ○ below {0}%, △ over {0}% and △ over 100%, and × over 100%.", ratio);
+            : "The ratio of stop holding torque to rated torque is expressed in %. \r\nThe judgment criterion is ○ below {0}%, △ over {0}% but not over 100%, and × over 100%.", ratio);
             }
         }
         #region 公共方法
