@@ -12,8 +12,7 @@ namespace MotorSelection
         public static readonly bool IsChinese = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName != "en";
 
         /// <summary>
-        /// English for the texts passed to Tr and the names in the shipped data. "转" and "度" are
-        /// left out: UnitProcess compares those literals.
+        /// English for the texts passed to Tr and the names in the shipped data.
         /// </summary>
         private static readonly Dictionary<string, string> English = new Dictionary<string, string>
         {
@@ -102,6 +101,8 @@ namespace MotorSelection
             { "电压(V)", "Voltage (V)" },
             { "保持转矩(N·m)", "Holding torque (N·m)" },
             { "判定", "Result" },
+            { "转", "rev" },
+            { "度", "deg" },
         };
 
         public static string Tr(string text)

@@ -68,8 +68,8 @@ namespace MotorSelection
         }
 
         /// <summary>
-        /// Yes saves and then closes, Cancel keeps the form open, and any other answer closes
-        /// without saving.
+        /// Yes saves and then closes, Cancel or a cancelled save keeps the form open, and any other
+        /// answer closes without saving.
         /// </summary>
         private void MotorSelectionForm_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -79,6 +79,7 @@ namespace MotorSelection
             {
                 case DialogResult.Yes:
                     tsbtnSave_Click(sender, e);
+                    e.Cancel = MotorProject.IsChange;
                     break;
                 case DialogResult.Cancel:
                     e.Cancel = true;
@@ -113,7 +114,8 @@ namespace MotorSelection
         #region ToolStrip
 
         /// <summary>
-        /// Cancel aborts creating the new project, and Yes saves the current one first.
+        /// Cancel or a cancelled save aborts creating the new project, and Yes saves the current one
+        /// first.
         /// </summary>
         private void tsbtnNew_Click(object sender, EventArgs e)
         {
@@ -123,6 +125,7 @@ namespace MotorSelection
                 if (dialogResult == DialogResult.Yes)
                 {
                     tsbtnSave_Click(sender, e);
+                    if (MotorProject.IsChange) return;
                 }
                 else if (dialogResult == DialogResult.Cancel)
                 {
@@ -165,6 +168,7 @@ namespace MotorSelection
                 if (dialogResult == DialogResult.Yes)
                 {
                     tsbtnSave_Click(sender, e);
+                    if (MotorProject.IsChange) return;
                 }
                 else if (dialogResult == DialogResult.Cancel)
                 {
@@ -204,7 +208,7 @@ namespace MotorSelection
             SaveFileDialog saveFileDialog = new SaveFileDialog()
             {
                 Filter = "XML|*.xml",
-                FileName = $@"MotorConfig_{Comm.GetVer.Invoke()}_{DateTime.Now:yyyyMMddhhmmss}",
+                FileName = $@"MotorConfig_{Comm.GetVer.Invoke()}_{DateTime.Now:yyyyMMddHHmmss}",
             };
             if (saveFileDialog.ShowDialog() != DialogResult.OK) return;
             string filePath = saveFileDialog.FileName;

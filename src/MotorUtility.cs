@@ -166,12 +166,10 @@ namespace MotorSelection
         /// <param name="act">执行的委托</param>
         internal static void Invoke(MethodInvoker act)
         {
-            if (Thread.CurrentThread.IsBackground)
+            if (Application.OpenForms.Count > 0 && Application.OpenForms[0].InvokeRequired)
             {
-                
                 // The two-element array fills the sender and e arguments of the EventHandler. Both
-                // are null and are not read by the wrapper. At least one form must be open here,
-                // or the index throws.
+                // are null and are not read by the wrapper.
                 Application.OpenForms[0].Invoke(new EventHandler((s, e) => { act(); }), new object[2]);
             }
             else

@@ -42,11 +42,19 @@ namespace MotorSelection.Tests
             Assert.Equal(9.8, UnitProcess.GetStandardVal(100, "kgf·cm", UnitProcess.UnitType.Torque), 9);
             Assert.Equal(100, UnitProcess.GetStandardVal(6, "m/min", UnitProcess.UnitType.Speed), 9);
             Assert.Equal(60, UnitProcess.GetStandardVal(360, "度/s", UnitProcess.UnitType.SpeedRevolutions), 9);
+            // Accelerations are held in mm/s², and 1 gf·cm is 9.8 × 10⁻⁵ N·m.
+            Assert.Equal(2500, UnitProcess.GetStandardVal(2.5, "m/s^2", UnitProcess.UnitType.Acceleration), 9);
+            Assert.Equal(25, UnitProcess.GetStandardVal(2.5, "cm/s^2", UnitProcess.UnitType.Acceleration), 9);
+            Assert.Equal(0.98, UnitProcess.GetStandardVal(10000, "gf·cm^2", UnitProcess.UnitType.Torque), 9);
+            PartMember acceleration = new PartMember { Val = 2.5, UnitType = UnitProcess.UnitType.Acceleration, Unit = "m/s^2" };
+            UnitProcess.RefreshVal(acceleration, "mm/s^2");
+            Assert.Equal(2500, acceleration.Val, 9);
             Tuple<UnitProcess.UnitType, string>[] units =
             {
                 Tuple.Create(UnitProcess.UnitType.Density, "kg/m^3"), Tuple.Create(UnitProcess.UnitType.Vector, "g"),
                 Tuple.Create(UnitProcess.UnitType.AmountRotation, "转"), Tuple.Create(UnitProcess.UnitType.Force, "gf"),
                 Tuple.Create(UnitProcess.UnitType.Time, "min"), Tuple.Create(UnitProcess.UnitType.Acceleration, "m/s^2"),
+                Tuple.Create(UnitProcess.UnitType.Torque, "gf·cm^2"),
             };
             foreach (Tuple<UnitProcess.UnitType, string> unit in units)
             {

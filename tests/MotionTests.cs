@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using MotorSelection.Definition.Class;
 using MotorSelection.Definition.Enum;
 using MotorSelection.MotionModel;
@@ -45,6 +47,22 @@ namespace MotorSelection.Tests
             });
             Assert.Equal(new[] { false, false, false, true, true, false }, passed);
             Assert.Equal(new[] { "时间间隔不能为0", "加速时间不能为0", "减速时间不能为0", "时间间隔不能为0" }, shown);
+        }
+
+        [Fact]
+        public void AMessageFromAnotherThreadRunsOnTheWindowThread()
+        {
+            Ui.Run(() =>
+            {
+                using (Ui.Show(new Control()))
+                {
+                    Thread ranOn = null;
+                    Thread worker = new Thread(() => MotorUtility.Invoke(() => ranOn = Thread.CurrentThread));
+                    worker.Start();
+                    while (worker.IsAlive) Application.DoEvents();
+                    Assert.Same(Thread.CurrentThread, ranOn);
+                }
+            });
         }
 
         [Fact]

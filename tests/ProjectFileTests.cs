@@ -67,6 +67,9 @@ namespace MotorSelection.Tests
                 MotorProject.IsChange = true;
                 tsbtnNew.PerformClick();
                 Assert.Same(kept, MotorProject.CurProject);
+                // Yes, then cancelling the save dialog, keeps the project too.
+                tsbtnNew.PerformClick();
+                Assert.Same(kept, MotorProject.CurProject);
 
                 tsbtnNew.PerformClick();
                 Project project = MotorProject.CurProject;
@@ -79,10 +82,12 @@ namespace MotorSelection.Tests
                 MotorProject.IsChange = true;
                 form.Close();
                 Assert.False(form.IsDisposed);
+                form.Close();
+                Assert.False(form.IsDisposed);
                 MotorProject.IsChange = false;
                 form.Close();
-            }, DialogResult.Cancel, DialogResult.No, DialogResult.Cancel);
-            Assert.Equal(Enumerable.Repeat("当前配置已修改，是否保存？", 3), shown);
+            }, DialogResult.Cancel, DialogResult.Yes, DialogResult.No, DialogResult.Cancel, DialogResult.Yes);
+            Assert.Equal(Enumerable.Repeat("当前配置已修改，是否保存？", 5), shown);
         }
     }
 }

@@ -46,6 +46,11 @@ namespace MotorSelection.Tests
                     Assert.Equal(8, result.Rows.Count);
                     Assert.Equal("MS60L02", result.Rows[0].Cells[0].Value);
 
+                    // A reverse run counts by the size of its speed.
+                    Ui.Profile(false, new double[] { 1, -4000, 0.1, 0.1 });
+                    search.PerformClick();
+                    Assert.Equal(4000.0, result.Rows[0].Cells[3].Value);
+
                     // No motor has a brake on a 40 mm flange.
                     select.RefreshForm(new MotorSearch { Brake = 2, Flange = 1 }, project.LevelSets);
                     search.PerformClick();

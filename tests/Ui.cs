@@ -88,7 +88,7 @@ namespace MotorSelection.Tests
 
         /// <summary>
         /// Runs act; returns the texts of the message boxes it showed, answered in turn with
-        /// answers (OK when none are left).
+        /// answers (OK when none are left). File dialogs are cancelled.
         /// </summary>
         public static List<string> Run(Action act, params DialogResult[] answers)
         {
@@ -98,12 +98,14 @@ namespace MotorSelection.Tests
             {
                 FieldInfo text = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
                     .GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                Type fileDialog = typeof(FileDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).FieldType;
                 using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
                 {
                     timer.Tick += (sender, e) =>
                     {
                         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                         {
+                            if (form.GetType() == fileDialog && form.Visible) form.DialogResult = DialogResult.Cancel;
                             if (form.GetType() != text.DeclaringType || !form.Visible) continue;
                             texts.Add((string)text.GetValue(form));
                             form.DialogResult = texts.Count <= answers.Length ? answers[texts.Count - 1] : DialogResult.OK;

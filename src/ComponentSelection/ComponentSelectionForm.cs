@@ -48,7 +48,9 @@ namespace MotorSelection.ComponentSelection
             // has not moved since the last step, which means the end was reached.
             if (!panel1.VerticalScroll.Visible || panel1.VerticalScroll.Value == 0 && e.Delta > 0 || (panel1.VerticalScroll.Value == _lastRightPanelVerticalScrollValue && e.Delta < 0))
                 return;
-            panel1.VerticalScroll.Value += 10;
+            panel1.VerticalScroll.Value = e.Delta > 0
+                ? Math.Max(panel1.VerticalScroll.Minimum, panel1.VerticalScroll.Value - 10)
+                : panel1.VerticalScroll.Value + 10;
             _lastRightPanelVerticalScrollValue = panel1.VerticalScroll.Value;
             panel1.Refresh();
             panel1.Invalidate();
@@ -77,6 +79,7 @@ namespace MotorSelection.ComponentSelection
             var files = folder.GetFiles();
             _partPics.ForEach(p =>
                                 {
+                                    if (p.Image != null) p.Image.Dispose();
                                     p.Image = null;
                                     p.BorderStyle = BorderStyle.None;
                                 });
@@ -110,10 +113,12 @@ namespace MotorSelection.ComponentSelection
             // The highlighted file has "-on" after the first two characters, so "xy5.png" becomes
             // "xy-on5.png".
             var path2 = Path.Combine(path, _picPath[index].Insert(2, "-on"));
+            _partPics[index].Image.Dispose();
             _partPics[index].Image = Image.FromFile(path2);
             if (_lastClickIndex != -1)
             {
                 var path3 = Path.Combine(path, _picPath[_lastClickIndex]);
+                _partPics[_lastClickIndex].Image.Dispose();
                 _partPics[_lastClickIndex].Image = Image.FromFile(path3);
             }
             _lastClickIndex = index;

@@ -91,7 +91,7 @@ namespace MotorSelection.ComponentSelection
                     //更新网格数据显示
                     var cell = cb.Tag as DataGridViewCell;
                     dgvPartInfo[1, _flagRow].Value = getVal(cb);
-                    if (_flagRow != 1 || _flagCol == 2)
+                    if (_flagCol == 2)
                     {
                         if (cell != null) cell.Value = cb.SelectedItem;
                     }
@@ -197,6 +197,7 @@ namespace MotorSelection.ComponentSelection
             #region 限制输入值
             //限制输入类型
             if (_cb1.Visible || dgvPartInfo.CurrentCellAddress.X != 1) return;
+            e.Control.KeyPress -= PartInfo_KeyPress;
             e.Control.KeyPress += PartInfo_KeyPress;
             #endregion
         }

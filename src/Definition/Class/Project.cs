@@ -127,12 +127,12 @@ namespace MotorSelection.Definition.Class
         /// <returns>最大转速的值</returns>
         public double GetMaxSpped()
         {
-            // Starting at 0 means an empty list, or one with only negative speeds, returns 0;
-            // speeds of -3000 and 1500 give 1500.
+            // A reverse speed counts by its size, and an empty list returns 0; speeds of -3000 and
+            // 1500 give 3000.
             double tmp = 0.0;
             MotionInfos.ForEach((item) =>
             {
-                if (item.MotorSpeed > tmp) tmp = item.MotorSpeed;
+                if (Math.Abs(item.MotorSpeed) > tmp) tmp = Math.Abs(item.MotorSpeed);
             });
             return tmp;
         }

@@ -152,9 +152,8 @@ namespace MotorSelection.Definition.Enum
                                         new ItemStruct("rad/s^2", "rad/s^2"),
                                     };
                     break;
-                // The first two entries are passed through Lang.Tr. The conversion methods still
-                // compare against the literal "转", so that entry converts only while the
-                // translated text equals it.
+                // The first two entries are passed through Lang.Tr, and the conversion methods
+                // compare against the same translated "转".
                 case UnitType.AmountRotation: /* Amount of rotation */
                     lineItems = new List<ItemStruct>
                                     {
@@ -542,14 +541,13 @@ namespace MotorSelection.Definition.Enum
         private static void AmountRotationConversion(ref double val, ref string oldUnit, string newUnit)
         {
             if (oldUnit == newUnit) return;
-            // This compares against the literal "转". A translated label filled by InitNuit would
-            // not match, and its value would stay in degrees.
-            if (oldUnit == "转")
+            // This compares against the translated "转", the label that InitNuit fills.
+            if (oldUnit == Lang.Tr("转"))
                 val *= 360;
             if (oldUnit == "rad")
                 val = val * 180 / Math.PI;
 
-            if (newUnit == "转")
+            if (newUnit == Lang.Tr("转"))
                 val /= 360;
             if (newUnit == "rad")
                 val /= 180 / Math.PI;
@@ -557,7 +555,7 @@ namespace MotorSelection.Definition.Enum
         }
         private static double AmountRotationStandardConversion(double val, string unit)
         {
-            if (unit == "转")
+            if (unit == Lang.Tr("转"))
                 val *= 360;
             if (unit == "rad")
                 val = val * 180 / Math.PI;
@@ -565,7 +563,7 @@ namespace MotorSelection.Definition.Enum
         }
         private static double AmountRotationConversion(double val, string unit)
         {
-            if (unit == "转")
+            if (unit == Lang.Tr("转"))
                 val /= 360;
             if (unit == "rad")
                 val /= 180 / Math.PI;
@@ -756,7 +754,7 @@ namespace MotorSelection.Definition.Enum
             if (oldUnit == "kgf·m")
                 val *= DataInteraction.G;
             if (oldUnit == "gf·cm^2")
-                val = val * DataInteraction.G * 10;
+                val = val * DataInteraction.G / 100000;
             if (newUnit == "N·mm")
                 val *= 1000.0;
             if (newUnit == "kgf·cm")
@@ -764,7 +762,7 @@ namespace MotorSelection.Definition.Enum
             if (newUnit == "kgf·m")
                 val /= DataInteraction.G;
             if (newUnit == "gf·cm^2")
-                val /= (DataInteraction.G * 10);
+                val /= (DataInteraction.G / 100000);
 
             oldUnit = newUnit;
         }
@@ -777,7 +775,7 @@ namespace MotorSelection.Definition.Enum
             if (unit == "kgf·m")
                 val *= DataInteraction.G;
             if (unit == "gf·cm^2")
-                val = val * DataInteraction.G * 10;
+                val = val * DataInteraction.G / 100000;
             return val;
         }
         private static double TorqueConversion(double val, string unit)
@@ -789,14 +787,14 @@ namespace MotorSelection.Definition.Enum
             if (unit == "kgf·m")
                 val /= DataInteraction.G;
             if (unit == "gf·cm^2")
-                val /= (DataInteraction.G * 10);
+                val /= (DataInteraction.G / 100000);
             return val;
         }
         #endregion
 
         #region 加速度
         /// <summary>
-        /// The scale factors are 10000 for m/s^2 and 100 for cm/s^2, and mm/s^2 is passed through
+        /// The scale factors are 1000 for m/s^2 and 10 for cm/s^2, and mm/s^2 is passed through
         /// unchanged. The two directions use the same factors, so a round trip returns the original
         /// value.
         /// </summary>
@@ -804,29 +802,29 @@ namespace MotorSelection.Definition.Enum
         {
             if (oldUnit == newUnit) return;
             if (oldUnit == "m/s^2")
-                val *= 10000;
+                val *= 1000;
             if (oldUnit == "cm/s^2")
-                val *= 100;
+                val *= 10;
             if (newUnit == "m/s^2")
-                val /= 10000;
+                val /= 1000;
             if (newUnit == "cm/s^2")
-                val /= 100;
+                val /= 10;
             oldUnit = newUnit;
         }
         private static double AccelerationStandardConversion(double val, string unit)
         {
             if (unit == "m/s^2")
-                val *= 10000;
+                val *= 1000;
             if (unit == "cm/s^2")
-                val *= 100;
+                val *= 10;
             return val;
         }
         private static double AccelerationConversion(double val, string unit)
         {
             if (unit == "m/s^2")
-                val /= 10000;
+                val /= 1000;
             if (unit == "cm/s^2")
-                val /= 100;
+                val /= 10;
             return val;
         }
         #endregion
