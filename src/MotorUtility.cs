@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.IO;
 using MotorSelection.Definition.Class;
+using MotorSelection.Definition.Enum;
 
 namespace MotorSelection
 {
@@ -40,9 +41,9 @@ namespace MotorSelection
         {
             get
             {
-                // The threshold in the text is 80% for project type 0 and 85% otherwise. This must
+                // The threshold in the text is 80% for the servo tool and 85% otherwise. This must
                 // match the rate used in GetImage(double, MotorSelectionToolType).
-                string ratio = MotorProject.Type == 0 ? "80" : "85";
+                string ratio = MotorProject.Type == MotorSelectionToolType.Servo ? "80" : "85";
 
                 return string.Format(Lang.IsChinese ?
                 "将平均负载和额定转矩的比列以％表示。\r\n判定基准是{0}%以下为○，超过{0}%未超过100%的为△，超过100%的为×。"
@@ -53,7 +54,7 @@ namespace MotorSelection
         {
             get
             {
-                string ratio = MotorProject.Type == 0 ? "80" : "85";
+                string ratio = MotorProject.Type == MotorSelectionToolType.Servo ? "80" : "85";
 
                 return string.Format(Lang.IsChinese ?
                 "将摩擦转矩和额定转矩的比例以％表示。\r\n判定基准是{0}%以下为○，超过{0}%未超过100%为△，超过100%为×。"
@@ -64,7 +65,7 @@ namespace MotorSelection
         {
             get
             {
-                string ratio = MotorProject.Type == 0 ? "80" : "85";
+                string ratio = MotorProject.Type == MotorSelectionToolType.Servo ? "80" : "85";
 
                 return string.Format(Lang.IsChinese ?
                 "将最大转矩和允许最大转矩的比例以％表示。\r\n判定基准是{0}%以下为○，超过{0}%未超过100%为△，超过100%为×。"
@@ -75,7 +76,7 @@ namespace MotorSelection
         {
             get
             {
-                string ratio = MotorProject.Type == 0 ? "80" : "85";
+                string ratio = MotorProject.Type == MotorSelectionToolType.Servo ? "80" : "85";
 
                 return string.Format(Lang.IsChinese ?
                 "将停止保持转矩和额定转矩的比例以％表示。\r\n判定基准是{0}%以下为○，超过{0}%未超过100%为△，超过100%为×。"
@@ -129,11 +130,9 @@ namespace MotorSelection
         /// <param name="data">图片参数</param>
         /// <param name="type">工具类型</param>
         /// <returns>图片对象</returns>
-        internal static Image GetImage(double data, MotorSelection.Definition.Enum.MotorSelectionToolType type)
+        internal static Image GetImage(double data, MotorSelectionToolType type)
         {
-            // This relies on the enum's numeric value, where 0 selects the 80% threshold.
-            // Renumbering MotorSelectionToolType changes which threshold is used.
-            double rate = (int)type == 0 ? 0.8 : 0.85;
+            double rate = type == MotorSelectionToolType.Servo ? 0.8 : 0.85;
             return data <= rate ? OkImage : (data > rate && data <= 1.0) ? AlarmImage : ErrImage;
         }
 
