@@ -381,35 +381,5 @@ namespace MotorSelection
         }
         #endregion
         #endregion
-
-        /// <summary>
-        /// 没有返回值的委托类
-        /// </summary>
-        public delegate void Action();
-        /// <summary>
-        /// 没有返回值的委托类
-        /// </summary>
-        public delegate void Action<T1, T2>(T1 arg1, T2 arg2);
-        /// <summary>
-        /// 说明：三个参数无返回值的委托
-        /// </summary>
-        /// <param name="arg1">第一参数</param>
-        /// <param name="arg2">第二参数</param>
-        /// <param name="arg3">第三参数</param>
-        public delegate void Action<T1, T2, T3>(T1 arg1, T2 arg2, T3 arg3);
-        /// <summary>
-        /// 没有参数有返回值的委托类
-        /// </summary>
-        /// <typeparam name="TResult">返回类型</typeparam>
-        /// <returns>返回类型</returns>
-        public delegate TResult Func<TResult>();
-        /// <summary>
-        /// 一个参数有返回值的委托类
-        /// </summary>
-        /// <typeparam name="TResult">返回类型</typeparam>
-        /// <typeparam name="T">参数类型</typeparam>
-        /// <param name="arg">参数</param>
-        /// <returns>返回类型</returns>
-        public delegate TResult Func<T, TResult>(T arg);
     }
 }

@@ -60,7 +60,7 @@ namespace MotorSelection.ComponentSelection
         {
             _cb1.DropDownStyle = ComboBoxStyle.DropDownList; //combox下拉列表
             _cb1.Visible = false;
-            MotorUtility.Func<ComboBox, string> getVal = c =>
+            Func<ComboBox, string> getVal = c =>
             {
                 // 转换单位
                 var part = GetPartMember(_flagRow);
@@ -82,7 +82,7 @@ namespace MotorSelection.ComponentSelection
                     : _forceRangeStructs[(int) part.Val].Name;
             };
 
-            MotorUtility.Action<object, EventArgs> dropDownClosed = (sender, e) =>
+            Action<object, EventArgs> dropDownClosed = (sender, e) =>
             {
                 var cb = sender as ComboBox;
                 if (cb != null)
