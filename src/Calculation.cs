@@ -90,11 +90,11 @@ namespace MotorSelection
             return torque;
         }
 
-        private static List<TimeDirection> ConvertMotionInfo(List<MotionInfo> motoInfos)
+        private static List<TimeDirection> ConvertMotionInfo(List<MotionInfo> motionInfos)
         {
             List<TimeDirection> m = new List<TimeDirection>();
             double speed = 0;
-            motoInfos.ForEach(o =>
+            motionInfos.ForEach(o =>
             {
                 m.AddRange(ConvertMotionInfo(o, speed));
                 // The previous MotorSpeed is only used as a start speed by segments without
@@ -104,20 +104,20 @@ namespace MotorSelection
             return m;
         }
 
-        private static List<TimeDirection> ConvertMotionInfo(MotionInfo motorInfo, double beforeSpeed)
+        private static List<TimeDirection> ConvertMotionInfo(MotionInfo motionInfo, double beforeSpeed)
         {
             List<TimeDirection> data = new List<TimeDirection>();
 
-            if (motorInfo.AccelerationTime == 0 && motorInfo.DecelerationTime == 0)
+            if (motionInfo.AccelerationTime == 0 && motionInfo.DecelerationTime == 0)
             {
-                data.AddRange(GetTime(motorInfo.TimeInterval, beforeSpeed, motorInfo.MotorSpeed));
+                data.AddRange(GetTime(motionInfo.TimeInterval, beforeSpeed, motionInfo.MotorSpeed));
             }
             else
             {
                 // Ramps always start from and end at zero, whatever the previous segment ended at.
-                data.AddRange(GetTime(motorInfo.AccelerationTime, 0, motorInfo.MotorSpeed));
-                data.AddRange(GetTime(motorInfo.TimeInterval - motorInfo.DecelerationTime - motorInfo.AccelerationTime, motorInfo.MotorSpeed, motorInfo.MotorSpeed));
-                data.AddRange(GetTime(motorInfo.DecelerationTime, motorInfo.MotorSpeed, 0));
+                data.AddRange(GetTime(motionInfo.AccelerationTime, 0, motionInfo.MotorSpeed));
+                data.AddRange(GetTime(motionInfo.TimeInterval - motionInfo.DecelerationTime - motionInfo.AccelerationTime, motionInfo.MotorSpeed, motionInfo.MotorSpeed));
+                data.AddRange(GetTime(motionInfo.DecelerationTime, motionInfo.MotorSpeed, 0));
             }
             return data;
         }

@@ -51,12 +51,12 @@ namespace MotorSelection.ComponentSelection
         public PartDataConfigControl()
         {
             InitializeComponent();
-            InitComBoBox();
+            InitComboBox();
             // The combo box is a child of the grid so it can be placed over a cell.
             dgvPartInfo.Controls.Add(_cb1);
         }
 
-        private void InitComBoBox()
+        private void InitComboBox()
         {
             _cb1.DropDownStyle = ComboBoxStyle.DropDownList; //combox下拉列表
             _cb1.Visible = false;
@@ -118,7 +118,7 @@ namespace MotorSelection.ComponentSelection
             _cb1.Items.Clear(); //每次更换下拉菜单显示之前，将数据清除
             if (e.ColumnIndex == 2 && IsAllowChangeUnit(e.RowIndex)) //如果是"单位"那一列
             {
-                UnitProcess.InitNuit(_cb1, GetPartMember(e.RowIndex).UnitType);
+                UnitProcess.InitUnit(_cb1, GetPartMember(e.RowIndex).UnitType);
                 //如果该单位没有对应的下拉菜单项，则退出
                 if (_cb1.Items.Count == 0) return;
                 var p = GetPartMember(e.RowIndex);

@@ -12,7 +12,7 @@ namespace MotorSelection.Definition.Class
         /// <summary>
         /// Leaves Parts unchanged when no loader is set.
         /// </summary>
-        public void ReadInfoFormXml()
+        public void ReadInfoFromXml()
         {
             if (Comm.GetInstComponentFunc != null) Parts = Comm.GetInstComponentFunc();
         }

@@ -125,7 +125,7 @@ namespace MotorSelection.Definition.Class
         /// 获取最大转速
         /// </summary>
         /// <returns>最大转速的值</returns>
-        public double GetMaxSpped()
+        public double GetMaxSpeed()
         {
             // A reverse speed counts by its size, and an empty list returns 0; speeds of -3000 and
             // 1500 give 3000.

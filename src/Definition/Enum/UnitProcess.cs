@@ -88,7 +88,7 @@ namespace MotorSelection.Definition.Enum
         /// </summary>
         /// <param name="cbx">ComboBox</param>
         /// <param name="type">类型</param>
-        public static void InitNuit(ComboBox cbx, UnitType type)
+        public static void InitUnit(ComboBox cbx, UnitType type)
         {
             // Starting from an empty list means a type with no case below, such as None or
             // ForceDomain, still reaches InitCombox. The drop-down is then cleared and left with
@@ -541,7 +541,7 @@ namespace MotorSelection.Definition.Enum
         private static void AmountRotationConversion(ref double val, ref string oldUnit, string newUnit)
         {
             if (oldUnit == newUnit) return;
-            // This compares against the translated "转", the label that InitNuit fills.
+            // This compares against the translated "转", the label that InitUnit fills.
             if (oldUnit == Lang.Tr("转"))
                 val *= 360;
             if (oldUnit == "rad")

@@ -174,7 +174,7 @@ namespace MotorSelection.MotorSelect.Servo
             _dgvResult.Rows.Clear();
             Project project = MotorProject.CurProject;
             RotatingData shaft = project.MotorShaftData;
-            double speed = project.GetMaxSpped();
+            double speed = project.GetMaxSpeed();
             int[] search = Codes(GetSearch());
             List<double> levels = _levelSets.ConvertAll(item => item.Val);
             foreach (MotorInfo motor in MotorInformation.MotorInfos.Motors)
