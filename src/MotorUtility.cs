@@ -19,7 +19,7 @@ namespace MotorSelection
         /// These texts explain the judgment icons ○, △ and × that GetImage returns for each check.
         /// The Chinese or English text is chosen by Lang.IsChinese each time the property is read.
         /// </summary>
-        internal static string ImageDescription1
+        internal static string InertiaRatioDescription
         {
             get
             {
@@ -28,7 +28,7 @@ namespace MotorSelection
             : "The ratio of the load inertia of the motor shaft to the rotor inertia. \r\nRecommended inertia ratio is the criterion. Use ○ for the following criteria and exceed △ for the criteria.";
             }
         }
-        internal static string ImageDescription2
+        internal static string MaxSpeedDescription
         {
             get
             {
@@ -37,7 +37,7 @@ namespace MotorSelection
             : "Use ○ below the rated speed, △ above the rated speed but below the allowable maximum speed, and × if it exceeds the maximum speed.";
             }
         }
-        internal static string ImageDescription3
+        internal static string AverageLoadDescription
         {
             get
             {
@@ -50,7 +50,7 @@ namespace MotorSelection
             : "The ratio of average load to rated torque is expressed in %. \r\nThe judgment criterion is ○ below {0}%, △ over {0}% but not over 100%, and × over 100%.", ratio);
             }
         }
-        internal static string ImageDescription4
+        internal static string FrictionTorqueDescription
         {
             get
             {
@@ -61,7 +61,7 @@ namespace MotorSelection
             : "The ratio of friction torque and rated torque is expressed in %. \r\nThe judgment criterion is ○ below {0}%, △ over {0}% but not over 100%, and × over 100%.", ratio);
             }
         }
-        internal static string ImageDescription5
+        internal static string MaxTorqueDescription
         {
             get
             {
@@ -72,7 +72,7 @@ namespace MotorSelection
             : "The ratio of the maximum torque to the allowable maximum torque is expressed in %. \r\nThe judgment criterion is ○ below {0}%, △ over {0}% but not over 100%, and × over 100%.", ratio);
             }
         }
-        internal static string ImageDescription6
+        internal static string HoldingTorqueDescription
         {
             get
             {

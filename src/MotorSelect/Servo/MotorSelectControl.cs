@@ -72,8 +72,9 @@ namespace MotorSelection.MotorSelect.Servo
             string[] checks = { "惯量比", "最大转速（r/min）", "平均负载（%）", "摩擦转矩（%）", "最大转矩（%）", "保持转矩（%）" };
             string[] descriptions =
             {
-                MotorUtility.ImageDescription1, MotorUtility.ImageDescription2, MotorUtility.ImageDescription3,
-                MotorUtility.ImageDescription4, MotorUtility.ImageDescription5, MotorUtility.ImageDescription6,
+                MotorUtility.InertiaRatioDescription, MotorUtility.MaxSpeedDescription,
+                MotorUtility.AverageLoadDescription, MotorUtility.FrictionTorqueDescription,
+                MotorUtility.MaxTorqueDescription, MotorUtility.HoldingTorqueDescription,
             };
             for (int i = 0; i < checks.Length; i++)
             {
