@@ -15,7 +15,7 @@ namespace MotorSelection
         /// </summary>
         public static readonly double G = 9.8;
 
-        public static InstitutionalComponent PartInfo = new InstitutionalComponent();
+        public static InstitutionalComponent InstComponent = new InstitutionalComponent();
 
         /// <summary>
         /// 部件库，序号等于部件的 Num
@@ -25,7 +25,7 @@ namespace MotorSelection
         public static void InitPartsInfoList()
         {
             PartsInfoList = new List<PartInfo>();
-            foreach (Part part in PartInfo.Parts)
+            foreach (Part part in InstComponent.Parts)
             {
                 while (PartsInfoList.Count <= part.Num) PartsInfoList.Add(null);
                 string folder = Path.Combine(MotorUtility.PathPicture, part.Type.ToString());

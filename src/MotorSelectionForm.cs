@@ -43,7 +43,7 @@ namespace MotorSelection
             tabPage3.Controls.Clear();
             tabPage3.Controls.Add((Control)_motorSelect);
             tabPage3.Controls[0].Dock = DockStyle.Fill;
-            DataInteraction.PartInfo.ReadInfoFromXml();
+            DataInteraction.InstComponent.ReadInfoFromXml();
             MotorInformation.MotorInfos.ReadFromXml(type);
             DataInteraction.InitPartsInfoList();
             MotorInformation.Init();

@@ -130,7 +130,7 @@ namespace MotorSelection.ComponentSelection
             partDataConfigControl1.RefreshPartInfo(SelectedPart, false);
 
             txtPartMenu.Text = cbxPartType.Text;
-            txtPartName.Text = Lang.Tr(DataInteraction.PartInfo.Parts.Find(item => item.Num == int.Parse(str)).PartName);
+            txtPartName.Text = Lang.Tr(DataInteraction.InstComponent.Parts.Find(item => item.Num == int.Parse(str)).PartName);
         }
 
         private void PictureLayOut(List<PictureBox> picList)
