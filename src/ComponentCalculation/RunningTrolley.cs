@@ -14,7 +14,7 @@ namespace MotorSelection.ComponentCalculation
             LinearMotionData linearMotionData = (LinearMotionData)accept;
             RotatingData rotatingData = new RotatingData();
 
-            double traWheelWeight = p.GetVal("台车总质量"); //台车总质量
+            double trolleyWeight = p.GetVal("台车总质量"); //台车总质量
             double wheelWeight = p.GetVal("车轮总质量"); //车轮总质量
             double wheelDiameter = p.GetVal("车轮外径");//车轮外径
             double axleWeight = p.GetVal("车轴总质量");//车轴总质量
@@ -24,12 +24,12 @@ namespace MotorSelection.ComponentCalculation
             
 
             // Solid-cylinder inertia, m·D²/8; e.g. mass 2, diameter 10 gives 25.
-            double wheelO = wheelWeight * Math.Pow(wheelDiameter, 2) / 8;
-            double axleO = axleWeight * Math.Pow(axleDiameter, 2) / 8;
+            double wheelInertia = wheelWeight * Math.Pow(wheelDiameter, 2) / 8;
+            double axleInertia = axleWeight * Math.Pow(axleDiameter, 2) / 8;
 
             // The linear masses act at the wheel radius: m·D²/4.
-            rotatingData.JL = (linearMotionData.WA + linearMotionData.WJ + traWheelWeight) * Math.Pow(wheelDiameter, 2) / 4 + wheelO + axleO;
-            rotatingData.TF = (linearMotionData.F + coeff * (linearMotionData.WA + traWheelWeight)) * DataInteraction.G * wheelDiameter * Math.Pow(10, -2) / (2 * efficiency);
+            rotatingData.JL = (linearMotionData.WA + linearMotionData.WJ + trolleyWeight) * Math.Pow(wheelDiameter, 2) / 4 + wheelInertia + axleInertia;
+            rotatingData.TF = (linearMotionData.F + coeff * (linearMotionData.WA + trolleyWeight)) * DataInteraction.G * wheelDiameter * Math.Pow(10, -2) / (2 * efficiency);
             rotatingData.TU = (linearMotionData.U * DataInteraction.G) * wheelDiameter * Math.Pow(10, -2) / (2 * efficiency);
             // Holding torque multiplies by efficiency, while TF and TU divide by it. A zero
             // efficiency makes TF and TU infinite.
@@ -40,8 +40,8 @@ namespace MotorSelection.ComponentCalculation
             delivery = rotatingData;
 
             p.SetVal("台车惯量", rotatingData.JL);
-            p.SetVal("车轮总惯量", wheelO);
-            p.SetVal("车轴总惯量", axleO);
+            p.SetVal("车轮总惯量", wheelInertia);
+            p.SetVal("车轴总惯量", axleInertia);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace MotorSelection.ComponentSelection
         private readonly List<ItemStruct> _itemStructs;
         private readonly List<string> _picPath = new List<string>();
         private int _lastClickIndex = -1;
-        private int _lastRightPanelVerticalScrollValue;
+        private int _lastPanelVerticalScrollValue;
         public ComponentSelectionForm(List<ItemStruct> items)
         {
             InitializeComponent();
@@ -36,7 +36,7 @@ namespace MotorSelection.ComponentSelection
             {
                 var p = new PictureBox { SizeMode = PictureBoxSizeMode.AutoSize };
                 p.Click += picture_Click;
-                p.DoubleClick += p_DoubleClick;
+                p.DoubleClick += picture_DoubleClick;
                 _partPics.Add(p);
             }
             _partPics.ForEach(panel1.Controls.Add);
@@ -46,18 +46,18 @@ namespace MotorSelection.ComponentSelection
         {
             // Leaves when there is no scrollbar, when scrolling up at the top, or when the value
             // has not moved since the last step, which means the end was reached.
-            if (!panel1.VerticalScroll.Visible || panel1.VerticalScroll.Value == 0 && e.Delta > 0 || (panel1.VerticalScroll.Value == _lastRightPanelVerticalScrollValue && e.Delta < 0))
+            if (!panel1.VerticalScroll.Visible || panel1.VerticalScroll.Value == 0 && e.Delta > 0 || (panel1.VerticalScroll.Value == _lastPanelVerticalScrollValue && e.Delta < 0))
                 return;
             panel1.VerticalScroll.Value = e.Delta > 0
                 ? Math.Max(panel1.VerticalScroll.Minimum, panel1.VerticalScroll.Value - 10)
                 : panel1.VerticalScroll.Value + 10;
-            _lastRightPanelVerticalScrollValue = panel1.VerticalScroll.Value;
+            _lastPanelVerticalScrollValue = panel1.VerticalScroll.Value;
             panel1.Refresh();
             panel1.Invalidate();
             panel1.Update();
         }
 
-        private void p_DoubleClick(object sender, EventArgs e)
+        private void picture_DoubleClick(object sender, EventArgs e)
         {
             DialogResult = DialogResult.OK;
         }
@@ -86,12 +86,12 @@ namespace MotorSelection.ComponentSelection
             _picPath.Clear();
             // Names containing "on" are highlighted variants, so base picture names must not
             // contain it.
-            FileInfo[] files2 = Array.FindAll(files, (FileInfo f) => !f.Name.Contains("on"));
-            for (int i = 0; i < files2.Length; i++)
+            FileInfo[] basePictures = Array.FindAll(files, (FileInfo f) => !f.Name.Contains("on"));
+            for (int i = 0; i < basePictures.Length; i++)
             {
                 _partPics[i].BorderStyle = BorderStyle.FixedSingle;
-                _partPics[i].Image = Image.FromFile(files2[i].FullName);
-                _picPath.Add(files2[i].Name);
+                _partPics[i].Image = Image.FromFile(basePictures[i].FullName);
+                _picPath.Add(basePictures[i].Name);
             }
             PictureLayOut(_partPics);
             // The reset stops a later click from restoring a picture that belonged to the previous
@@ -112,25 +112,25 @@ namespace MotorSelection.ComponentSelection
                                                 UtilityControl.GetCombBoxItemStringValue(cbxPartType, cbxPartType.Text));
             // The highlighted file has "-on" after the first two characters, so "xy5.png" becomes
             // "xy-on5.png".
-            var path2 = Path.Combine(path, _picPath[index].Insert(2, "-on"));
+            var selectedPath = Path.Combine(path, _picPath[index].Insert(2, "-on"));
             _partPics[index].Image.Dispose();
-            _partPics[index].Image = Image.FromFile(path2);
+            _partPics[index].Image = Image.FromFile(selectedPath);
             if (_lastClickIndex != -1)
             {
-                var path3 = Path.Combine(path, _picPath[_lastClickIndex]);
+                var lastPath = Path.Combine(path, _picPath[_lastClickIndex]);
                 _partPics[_lastClickIndex].Image.Dispose();
-                _partPics[_lastClickIndex].Image = Image.FromFile(path3);
+                _partPics[_lastClickIndex].Image = Image.FromFile(lastPath);
             }
             _lastClickIndex = index;
 
             // Every digit in the file name, extension included, forms the part number. A name
             // without digits makes int.Parse throw.
-            var str = Regex.Replace(_picPath[index], @"[^0-9]+", "");
-            SelectedPart = DataInteraction.PartsInfoList[int.Parse(str)];
+            var digits = Regex.Replace(_picPath[index], @"[^0-9]+", "");
+            SelectedPart = DataInteraction.PartsInfoList[int.Parse(digits)];
             partDataConfigControl1.RefreshPartInfo(SelectedPart, false);
 
             txtPartMenu.Text = cbxPartType.Text;
-            txtPartName.Text = Lang.Tr(DataInteraction.InstComponent.Parts.Find(item => item.Num == int.Parse(str)).PartName);
+            txtPartName.Text = Lang.Tr(DataInteraction.InstComponent.Parts.Find(item => item.Num == int.Parse(digits)).PartName);
         }
 
         private void PictureLayOut(List<PictureBox> picList)
