@@ -29,9 +29,8 @@ namespace MotorSelection
             return _mInstance;
         }
 
-        public MotorSelectionForm(MotorSelectionToolType toolType)
+        public MotorSelectionForm(MotorSelectionToolType type)
         {
-            var type = toolType;
             MotorProject.Type = type;
             if (type == MotorSelectionToolType.Servo)
                 _motorSelect = new MotorSelectControl();

@@ -285,7 +285,7 @@ namespace MotorSelection
                     SetCombBoxIndex<ItemStruct>(cbx, it => it.Value.ToString().Equals(val.ToString()));
                 }
                 else
-                    SetCombox((ComboBox)c, val);
+                    SetCombox(cbx, val);
             }
             else if (c is NumericUpDown)
             {
@@ -366,7 +366,6 @@ namespace MotorSelection
         /// <returns>复制对象</returns>
         internal static T DeepCopyByXml<T>(T obj)
         {
-            object retval;
             using (MemoryStream ms = new MemoryStream())
             {
                 XmlSerializer xml = new XmlSerializer(typeof(T));
@@ -374,10 +373,8 @@ namespace MotorSelection
                 // The stream is rewound to the start so that Deserialize reads what Serialize has
                 // just written.
                 ms.Seek(0, SeekOrigin.Begin);
-                retval = xml.Deserialize(ms);
-                ms.Close();
+                return (T)xml.Deserialize(ms);
             }
-            return (T)retval;
         }
         #endregion
         #endregion

@@ -42,7 +42,7 @@ namespace MotorSelection.Definition.Class
         /// </summary>
         public void CalculationFormula()
         {
-            var ori = Component.IsRotateType() ? (Object)(new RotatingData()) : (Object)(new LinearMotionData());
+            var ori = Component.IsRotateType() ? new RotatingData() : (Object)new LinearMotionData();
             // The result is discarded; this overload runs only for its effect on Component through
             // the ref.
             Object rtn;
@@ -163,7 +163,7 @@ namespace MotorSelection.Definition.Class
         {
             get
             {
-                var ori = PartInfos[PartInfos.Count - 1].Component.IsRotateType() ? (Object)(new RotatingData()) : (Object)(new LinearMotionData());
+                var ori = PartInfos[PartInfos.Count - 1].Component.IsRotateType() ? new RotatingData() : (Object)new LinearMotionData();
                 // Walks from the last part down to index 1, each part's output feeding the next
                 // part's input, so list order sets the transmission order. PartInfos[0] never runs
                 // its calculation, and an empty list throws.
