@@ -194,17 +194,17 @@ namespace MotorSelection
             var sp = GetIntervalTorqueSpeedList(s, tq);
             // Each lookup (motor with driver, driver model, exact voltage) returns false when it
             // finds nothing.
-            var moment = MotorInformation.MotorInfos.MomentFrequencies.FindIndex(item => item.MotorList.Contains(m.MotorName) &&
+            var momentIndex = MotorInformation.MotorInfos.MomentFrequencies.FindIndex(item => item.MotorList.Contains(m.MotorName) &&
             item.AdaptationModel.Exists(tmp => tmp.StepDriver.DriveSerial == m.StepDrive.DriveSerial && tmp.StepDriver.StepDriver == m.StepDrive.StepDriver));
-            if (moment == -1) return false;
-            var mom = MotorInformation.MotorInfos.MomentFrequencies[moment];
+            if (momentIndex == -1) return false;
+            var momentFrequency = MotorInformation.MotorInfos.MomentFrequencies[momentIndex];
 
-            var frequency = mom.AdaptationModel.FindIndex(item => item.StepDriver.DriveSerial == m.StepDrive.DriveSerial && item.StepDriver.StepDriver == m.StepDrive.StepDriver);
-            if (frequency == -1) return false;
-            var smodel = mom.AdaptationModel[frequency];
-            var index = smodel.Info.FindIndex(item => item.TypicalVoltage == m.Voltage);
+            var adaptationIndex = momentFrequency.AdaptationModel.FindIndex(item => item.StepDriver.DriveSerial == m.StepDrive.DriveSerial && item.StepDriver.StepDriver == m.StepDrive.StepDriver);
+            if (adaptationIndex == -1) return false;
+            var adaptation = momentFrequency.AdaptationModel[adaptationIndex];
+            var index = adaptation.Info.FindIndex(item => item.TypicalVoltage == m.Voltage);
             if (index == -1) return false;
-            if (!smodel.Info[index].IsSatisfied(sp, m.HoldingTorque)) return false;
+            if (!adaptation.Info[index].IsSatisfied(sp, m.HoldingTorque)) return false;
             return true;
         }
     }

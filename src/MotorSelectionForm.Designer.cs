@@ -133,7 +133,7 @@ namespace MotorSelection
             this.MaximizeBox = false;
             this.Name = "MotorSelectionForm";
             this.FormClosing += new FormClosingEventHandler(this.MotorSelectionForm_FormClosing);
-            this.Load += new System.EventHandler(this.MainForm_Load);
+            this.Load += new System.EventHandler(this.MotorSelectionForm_Load);
             this.toolStrip1.ResumeLayout(false);
             this.toolStrip1.PerformLayout();
             this.tabControl1.ResumeLayout(false);

@@ -52,7 +52,7 @@ namespace MotorSelection
         /// Starts an empty project. IsChange is cleared last so the fresh project counts as
         /// unmodified, whatever the control setup changed.
         /// </summary>
-        private void MainForm_Load(object sender, EventArgs e)
+        private void MotorSelectionForm_Load(object sender, EventArgs e)
         {
             MotorProject.CurProject = new Project()
             {
@@ -132,8 +132,8 @@ namespace MotorSelection
                 }
             }
 
-            // Unlike the project built in MainForm_Load, a new project sets these search defaults
-            // and speed mode explicitly.
+            // Unlike the project built in MotorSelectionForm_Load, a new project sets these search
+            // defaults and speed mode explicitly.
             MotorProject.CurProject = new Project
             {
                 PartInfos = new List<PartInfo>(),

@@ -62,7 +62,7 @@ namespace MotorSelection.ComponentSelection
             DialogResult = DialogResult.OK;
         }
 
-        private void ComponentSelection_Load(object sender, EventArgs e)
+        private void ComponentSelectionForm_Load(object sender, EventArgs e)
         {
 
             InitPictureBox();
@@ -270,7 +270,7 @@ namespace MotorSelection.ComponentSelection
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "ComponentSelectionForm";
-            this.Load += new System.EventHandler(this.ComponentSelection_Load);
+            this.Load += new System.EventHandler(this.ComponentSelectionForm_Load);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.groupBox1.ResumeLayout(false);
             this.tableLayoutPanel2.ResumeLayout(false);
